@@ -539,6 +539,7 @@ public partial class GUIManager : MonoBehaviour
         m_startNewGameButton.AddInputDelegate(NewGameDelegate);
         m_startTutorialButton.AddInputDelegate(TutorialDelegate);
         m_questionBackButton.AddInputDelegate(BackButtonDelegate);
+        m_questionBackButton.AddInputDelegate(BackToMainMenuDelegate);
         m_questionBackButton.AddInputDelegate(ScaleEffectDelegate);
         m_startNewGameButton.AddInputDelegate(ScaleEffectDelegate);
         m_startTutorialButton.AddInputDelegate(ScaleEffectDelegate);
@@ -588,6 +589,7 @@ public partial class GUIManager : MonoBehaviour
         m_bankSurroundedChapterButton.AddInputDelegate(ScaleEffectDelegate);
         
         m_chaptersBackButton.AddInputDelegate(BackButtonDelegate);
+        m_chaptersBackButton.AddInputDelegate(BackToMainMenuDelegate);
         m_chaptersBackButton.AddInputDelegate(ScaleEffectDelegate);
 
         // GUI controls delegate assignments IN-GAME
@@ -721,6 +723,7 @@ public partial class GUIManager : MonoBehaviour
         
         // MENU Credits
         m_creditsBackButton.AddInputDelegate(BackButtonDelegate);
+        m_creditsBackButton.AddInputDelegate(BackToMainMenuDelegate);
         m_creditsBackButton.AddInputDelegate(ScaleEffectDelegate);
         m_creditsNextButton.AddInputDelegate(CreditNextButtonDelegate);
         m_creditsNextButton.AddInputDelegate(ScaleEffectDelegate);
@@ -755,6 +758,7 @@ public partial class GUIManager : MonoBehaviour
         
         // Back button in options
         m_optionsBackButton.AddInputDelegate(BackButtonDelegate);
+        m_optionsBackButton.AddInputDelegate(OptionsBackDelegate);
         m_optionsBackButton.AddInputDelegate(ScaleEffectDelegate);
         
         // Audio options
