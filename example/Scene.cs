@@ -32,7 +32,6 @@ public static class Scene
         s_gui.m_heistBackground.AddComponent<MeshRenderer>();
         s_gui.m_heistBackground.AddComponent<AudioSource>();
         s_gui.m_heistBackgroundPrefab = (GameObject)UnityEngine.Object.Instantiate(s_gui.m_heistBackground);
-        s_gui.m_heistBackgroundPrefab.name = "HeistBackgroundPrefab";
 
         Transform frame = Of("m_frameParent");
         Fields(frame, "m_topLeftFrameCorner", "m_topRightFrameCorner", "m_bottomLeftFrameCorner", "m_bottomRightFrameCorner",
@@ -104,6 +103,7 @@ public static class Scene
     {
         Fields(panel, "m_fireReloadButton", "m_reloadButton", "m_duckButtonsParent", "m_pauseButton", "m_shakeIndicator",
             "m_subtitles", "m_instructions", "m_weaponsBoard", "m_crosshair", "m_grenadeIndicator", "m_redTint", "m_redTintRenderer");
+        s_gui.m_redTintRenderer.material.color = new Color(1.0f, 0.0f, 0.0f, 0.0f);
         Fields(Of("m_fireReloadButton"), "m_gunBlast");
         Fields(Of("m_duckButtonsParent"), "m_duckCrouchingButton", "m_duckStandingLeftButton", "m_duckStandingRightButton");
         s_gui.m_subtitles.gameObject.AddComponent<MessageDisplayer>();

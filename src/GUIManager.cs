@@ -2326,7 +2326,7 @@ public partial class GUIManager : MonoBehaviour
         seconds -= h * 3600;
         m = Mathf.FloorToInt(seconds / 60);
         seconds -= m * 60;
-        s = Mathf.RoundToInt(seconds);
+        s = Mathf.FloorToInt(seconds);
     }
     
     public void ShowFailedMenu(bool died = true)
