@@ -55,184 +55,66 @@ public class RailShooterManager
     public bool IsInTutorialMode { get; set; }
     
     // Read from the menu scene before any level exists
-    private XperiaInput m_xperiaInput = new XperiaInput();
-    public XperiaInput XperiaInput
-    {
-        get { return m_xperiaInput; }
-    }
+    public XperiaInput XperiaInput { get; private set; } = new XperiaInput();
+    public StatisticsManager StatisticsManager { get; private set; } = new StatisticsManager();
     
-    private StatisticsManager m_statisticsManager = new StatisticsManager();
-    public StatisticsManager StatisticsManager
-    {
-        get { return m_statisticsManager; }
-    }
-    
-    // Options
-    private bool m_soundEffectsOn = true;
-    public bool SoundEffectsOn
-    {
-        get { return m_soundEffectsOn; }
-    }
-    
-    private bool m_voicesOn = true;
-    public bool VoicesOn
-    {
-        get { return m_voicesOn; }
-    }
-    
-    private bool m_musicOn = true;
-    public bool MusicOn
-    {
-        get { return m_musicOn; }
-    }
-    
-    private bool m_vibrateOn = true;
-    public bool VibrateOn
-    {
-        get { return m_vibrateOn; }
-    }
-    
-    private bool m_subtitlesOn = true;
-    public bool SubtitlesOn
-    {
-        get { return m_subtitlesOn; }
-    }
-    
-    private Controls m_controlsType = Controls.Touch;
-    public Controls ControlsType
-    {
-        get { return m_controlsType; }
-    }
-    
-    private float m_touchSensitivityX = 0.25f;
-    public float TouchSensitivityX
-    {
-        get { return m_touchSensitivityX; }
-    }
-    
-    private float m_touchSensitivityY = 0.25f;
-    public float TouchSensitivityY
-    {
-        get { return m_touchSensitivityY; }
-    }
-    
-    private float m_tiltSensitivityX = 0.5f;
-    public float TiltSensitivityX
-    {
-        get { return m_tiltSensitivityX; }
-    }
-    
-    private float m_tiltSensitivityY = 0.5f;
-    public float TiltSensitivityY
-    {
-        get { return m_tiltSensitivityY; }
-    }
-    
-    private float m_dpadSensitivityX = 0.5f;
-    public float DpadSensitivityX
-    {
-        get { return m_dpadSensitivityX; }
-    }
-    
-    private float m_dpadSensitivityY = 0.5f;
-    public float DpadSensitivityY
-    {
-        get { return m_dpadSensitivityY; }
-    }
-    
-    private float m_thumbsticksSensitivityX = 0.5f;
-    public float ThumbsticksSensitivityX
-    {
-        get { return m_thumbsticksSensitivityX; }
-    }
-    
-    private float m_thumbsticksSensitivityY = 0.5f;
-    public float ThumbsticksSensitivityY
-    {
-        get { return m_thumbsticksSensitivityY; }
-    }
-    
-    private bool m_touchInvertX = false;
-    public bool TouchInvertX
-    {
-        get { return m_touchInvertX; }
-    }
-    
-    private bool m_touchInvertY = false;
-    public bool TouchInvertY
-    {
-        get { return m_touchInvertY; }
-    }
-    
-    private bool m_tiltInvertX = false;
-    public bool TiltInvertX
-    {
-        get { return m_tiltInvertX; }
-    }
-    
-    private bool m_tiltInvertY = false;
-    public bool TiltInvertY
-    {
-        get { return m_tiltInvertY; }
-    }
-    
-    private bool m_dpadInvertX = false;
-    public bool DpadInvertX
-    {
-        get { return m_dpadInvertX; }
-    }
-    
-    private bool m_dpadInvertY = false;
-    public bool DpadInvertY
-    {
-        get { return m_dpadInvertY; }
-    }
-    
-    private bool m_thumbsticksInvertX = false;
-    public bool ThumbsticksInvertX
-    {
-        get { return m_thumbsticksInvertX; }
-    }
-    
-    private bool m_thumbsticksInvertY = false;
-    public bool ThumbsticksInvertY
-    {
-        get { return m_thumbsticksInvertY; }
-    }
+    // Options, read from PlayerPrefs by UpdateOptionsStates
+    public bool SoundEffectsOn { get; private set; }
+    public bool VoicesOn { get; private set; }
+    public bool MusicOn { get; private set; }
+    public bool VibrateOn { get; private set; }
+    public bool SubtitlesOn { get; private set; }
+    public Controls ControlsType { get; private set; }
+    public float TouchSensitivityX { get; private set; }
+    public float TouchSensitivityY { get; private set; }
+    public float TiltSensitivityX { get; private set; }
+    public float TiltSensitivityY { get; private set; }
+    public float DpadSensitivityX { get; private set; }
+    public float DpadSensitivityY { get; private set; }
+    public float ThumbsticksSensitivityX { get; private set; }
+    public float ThumbsticksSensitivityY { get; private set; }
+    public bool TouchInvertX { get; private set; }
+    public bool TouchInvertY { get; private set; }
+    public bool TiltInvertX { get; private set; }
+    public bool TiltInvertY { get; private set; }
+    public bool DpadInvertX { get; private set; }
+    public bool DpadInvertY { get; private set; }
+    public bool ThumbsticksInvertX { get; private set; }
+    public bool ThumbsticksInvertY { get; private set; }
     
     public void UpdateOptionsStates()
     {
-        m_soundEffectsOn = PlayerPrefs.GetInt("ZALRITRA_RS_SoundEffects", 1) == 1;
-        m_voicesOn = PlayerPrefs.GetInt("ZALRITRA_RS_Voices", 1) == 1;
-        m_musicOn = PlayerPrefs.GetInt("ZALRITRA_RS_Music", 1) == 1;
-        m_vibrateOn = PlayerPrefs.GetInt("ZALRITRA_RS_Vibrate", 1) == 1;
-        m_subtitlesOn = PlayerPrefs.GetInt("ZALRITRA_RS_Subtitles", 1) == 1;
+        SoundEffectsOn = PlayerPrefs.GetInt("ZALRITRA_RS_SoundEffects", 1) == 1;
+        VoicesOn = PlayerPrefs.GetInt("ZALRITRA_RS_Voices", 1) == 1;
+        MusicOn = PlayerPrefs.GetInt("ZALRITRA_RS_Music", 1) == 1;
+        VibrateOn = PlayerPrefs.GetInt("ZALRITRA_RS_Vibrate", 1) == 1;
+        SubtitlesOn = PlayerPrefs.GetInt("ZALRITRA_RS_Subtitles", 1) == 1;
         
-        m_controlsType = (Controls)PlayerPrefs.GetInt("ZALRITRA_RS_Controls", (int)Controls.Touch);
+        ControlsType = (Controls)PlayerPrefs.GetInt("ZALRITRA_RS_Controls", (int)Controls.Touch);
         
         // The touch sliders show TouchSensitivity * 2
-        m_touchSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_TouchSensitivityX", 0.5f) * 0.5f;
-        m_touchSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_TouchSensitivityY", 0.5f) * 0.5f;
-        m_tiltSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_TiltSensitivityX", 0.5f);
-        m_tiltSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_TiltSensitivityY", 0.5f);
-        m_dpadSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_DpadSensitivityX", 0.5f);
-        m_dpadSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_DpadSensitivityY", 0.5f);
-        m_thumbsticksSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_ThumbsticksSensitivityX", 0.5f);
-        m_thumbsticksSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_ThumbsticksSensitivityY", 0.5f);
+        TouchSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_TouchSensitivityX", 0.5f) * 0.5f;
+        TouchSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_TouchSensitivityY", 0.5f) * 0.5f;
+        TiltSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_TiltSensitivityX", 0.5f);
+        TiltSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_TiltSensitivityY", 0.5f);
+        DpadSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_DpadSensitivityX", 0.5f);
+        DpadSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_DpadSensitivityY", 0.5f);
+        ThumbsticksSensitivityX = PlayerPrefs.GetFloat("ZALRITRA_RS_ThumbsticksSensitivityX", 0.5f);
+        ThumbsticksSensitivityY = PlayerPrefs.GetFloat("ZALRITRA_RS_ThumbsticksSensitivityY", 0.5f);
         
-        m_touchInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_TouchInvertX", 0) == 1;
-        m_touchInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_TouchInvertY", 0) == 1;
-        m_tiltInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_TiltInvertX", 0) == 1;
-        m_tiltInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_TiltInvertY", 0) == 1;
-        m_dpadInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_DpadInvertX", 0) == 1;
-        m_dpadInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_DpadInvertY", 0) == 1;
-        m_thumbsticksInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_ThumbsticksInvertX", 0) == 1;
-        m_thumbsticksInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_ThumbsticksInvertY", 0) == 1;
+        TouchInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_TouchInvertX", 0) == 1;
+        TouchInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_TouchInvertY", 0) == 1;
+        TiltInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_TiltInvertX", 0) == 1;
+        TiltInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_TiltInvertY", 0) == 1;
+        DpadInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_DpadInvertX", 0) == 1;
+        DpadInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_DpadInvertY", 0) == 1;
+        ThumbsticksInvertX = PlayerPrefs.GetInt("ZALRITRA_RS_ThumbsticksInvertX", 0) == 1;
+        ThumbsticksInvertY = PlayerPrefs.GetInt("ZALRITRA_RS_ThumbsticksInvertY", 0) == 1;
     }
     
     public void SetDefaultGameSettings()
     {
-        m_statisticsManager.Reset();
+        StatisticsManager = new StatisticsManager();
         
         // The first game calls this before the level has woken up; its weapons then start fresh anyway
         if (GamePlay != null)

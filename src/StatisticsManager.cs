@@ -2,34 +2,34 @@ using UnityEngine;
 
 public class StatisticsManager
 {
-    public int HeadShots { get; private set; }
-    public int UpperBodyShots { get; private set; }
-    public int LegsShots { get; private set; }
-    public int AmmoBoxesPickedUp { get; private set; }
+    public int HeadShots { get; set; }
+    public int UpperBodyShots { get; set; }
+    public int LegsShots { get; set; }
+    public int AmmoBoxesPickedUp { get; set; }
     
-    public int BrokenBusts { get; private set; }
-    public int BrokenChandeliers { get; private set; }
-    public int BrokenDeers { get; private set; }
-    public int BrokenGlasses { get; private set; }
-    public int BrokenGramophones { get; private set; }
-    public int BrokenGreenChairs { get; private set; }
-    public int BrokenJugs { get; private set; }
-    public int BrokenLeatherChairs { get; private set; }
-    public int BrokenMugs { get; private set; }
-    public int BrokenPalletTrolleys { get; private set; }
-    public int BrokenPlants { get; private set; }
-    public int BrokenRadios { get; private set; }
-    public int BrokenStools { get; private set; }
-    public int BrokenTills { get; private set; }
-    public int BrokenTypewriters { get; private set; }
-    public int BrokenVases { get; private set; }
+    public int BrokenBusts { get; set; }
+    public int BrokenChandeliers { get; set; }
+    public int BrokenDeers { get; set; }
+    public int BrokenGlasses { get; set; }
+    public int BrokenGramophones { get; set; }
+    public int BrokenGreenChairs { get; set; }
+    public int BrokenJugs { get; set; }
+    public int BrokenLeatherChairs { get; set; }
+    public int BrokenMugs { get; set; }
+    public int BrokenPalletTrolleys { get; set; }
+    public int BrokenPlants { get; set; }
+    public int BrokenRadios { get; set; }
+    public int BrokenStools { get; set; }
+    public int BrokenTills { get; set; }
+    public int BrokenTypewriters { get; set; }
+    public int BrokenVases { get; set; }
     
-    public int GrenadesShot { get; private set; }
-    public int GrenadesInTheFace { get; private set; }
-    public int GrenadesDodged { get; private set; }
+    public int GrenadesShot { get; set; }
+    public int GrenadesInTheFace { get; set; }
+    public int GrenadesDodged { get; set; }
     
-    public int CoverPointSwitches { get; private set; }
-    public float CoveredTime { get; private set; }
+    public int CoverPointSwitches { get; set; }
+    public float CoveredTime { get; set; }
     public int DuckCounter { get; set; }
     
     public int TotalBrokenProps
@@ -41,39 +41,6 @@ public class StatisticsManager
                 BrokenMugs + BrokenPalletTrolleys + BrokenPlants + BrokenRadios +
                 BrokenStools + BrokenTills + BrokenTypewriters + BrokenVases;
         }
-    }
-    
-    public void Reset()
-    {
-        HeadShots = 0;
-        UpperBodyShots = 0;
-        LegsShots = 0;
-        AmmoBoxesPickedUp = 0;
-        
-        BrokenBusts = 0;
-        BrokenChandeliers = 0;
-        BrokenDeers = 0;
-        BrokenGlasses = 0;
-        BrokenGramophones = 0;
-        BrokenGreenChairs = 0;
-        BrokenJugs = 0;
-        BrokenLeatherChairs = 0;
-        BrokenMugs = 0;
-        BrokenPalletTrolleys = 0;
-        BrokenPlants = 0;
-        BrokenRadios = 0;
-        BrokenStools = 0;
-        BrokenTills = 0;
-        BrokenTypewriters = 0;
-        BrokenVases = 0;
-        
-        GrenadesShot = 0;
-        GrenadesInTheFace = 0;
-        GrenadesDodged = 0;
-        
-        CoverPointSwitches = 0;
-        CoveredTime = 0.0f;
-        DuckCounter = 0;
     }
     
     public void GatherStats()
