@@ -85,7 +85,7 @@ public class iTween : MonoBehaviour
 
         iTween tween = target.AddComponent<iTween>();
         tween.m_kind = kind;
-        tween.m_args = args;
+        tween.m_args = (Hashtable)args.Clone();
         tween.m_time = Number(args, "time", 1.0f);
         tween.m_delay = Number(args, "delay", 0.0f);
         tween.m_realTime = args.ContainsKey("ignoretimescale") && (bool)args["ignoretimescale"];

@@ -18,6 +18,7 @@ public class OptionsTests
             "slide HorizontalSensitivitySlider 0.8", "slide VerticalSensitivitySlider 0.3",
             "tap HorizontalInvertSwitch", "tap VerticalInvertSwitch");
         Assert.False(game.Manager.VibrateOn);
+        Assert.Contains("Vibrator: stop", game.Log.ToString());
         Assert.Equal(0.4f, game.Manager.TouchSensitivityY, 4);
         Assert.Equal(0.15f, game.Manager.TouchSensitivityX, 4);
         Assert.True(game.Manager.TouchInvertY);
