@@ -9,11 +9,7 @@ public class GamePlay : MonoBehaviour
     
     private Vector3 m_neutralAcceleration = Vector3.zero;
     
-    private int m_currentPhase = 0;
-    public int CurrentPhase
-    {
-        get { return m_currentPhase; }
-    }
+    public int CurrentPhase { get; private set; }
     
     void Awake()
     {
@@ -22,7 +18,7 @@ public class GamePlay : MonoBehaviour
     
     public IEnumerator StartNewGame(int phase, bool useSavedGameSettings)
     {
-        m_currentPhase = phase;
+        CurrentPhase = phase;
         RailShooterManager.Singleton.IsInTutorialMode = phase < 0;
         
         // Restarting from the failed menu comes here with the old player still alive

@@ -4,33 +4,10 @@ using System.Collections;
 public class Tutorial : MonoBehaviour
 {
     // Set by GUIManager when the player presses the pulsing button
-    private bool m_fireCompleted = false;
-    public bool FireCompleted
-    {
-        get { return m_fireCompleted; }
-        set { m_fireCompleted = value; }
-    }
-    
-    private bool m_reloadCompleted = false;
-    public bool ReloadCompleted
-    {
-        get { return m_reloadCompleted; }
-        set { m_reloadCompleted = value; }
-    }
-    
-    private bool m_duckCompleted = false;
-    public bool DuckCompleted
-    {
-        get { return m_duckCompleted; }
-        set { m_duckCompleted = value; }
-    }
-    
-    private bool m_swapCompleted = false;
-    public bool SwapCompleted
-    {
-        get { return m_swapCompleted; }
-        set { m_swapCompleted = value; }
-    }
+    public bool FireCompleted { get; set; }
+    public bool ReloadCompleted { get; set; }
+    public bool DuckCompleted { get; set; }
+    public bool SwapCompleted { get; set; }
     
     void Awake()
     {
@@ -58,27 +35,27 @@ public class Tutorial : MonoBehaviour
     {
         GUIManager gui = RailShooterManager.Singleton.GuiManager;
         
-        m_fireCompleted = false;
-        m_reloadCompleted = false;
-        m_duckCompleted = false;
-        m_swapCompleted = false;
+        FireCompleted = false;
+        ReloadCompleted = false;
+        DuckCompleted = false;
+        SwapCompleted = false;
         
         gui.SetUpTutorialUI();
         
         gui.PulseFireButton();
-        while (!m_fireCompleted)
+        while (!FireCompleted)
         {
             yield return null;
         }
         
         gui.PulseReloadButton();
-        while (!m_reloadCompleted)
+        while (!ReloadCompleted)
         {
             yield return null;
         }
         
         gui.PulseDuckButton();
-        while (!m_duckCompleted)
+        while (!DuckCompleted)
         {
             yield return null;
         }
@@ -87,7 +64,7 @@ public class Tutorial : MonoBehaviour
         RailShooterManager.Singleton.Player.PokeOut();
         
         gui.PulseSwapButton();
-        while (!m_swapCompleted)
+        while (!SwapCompleted)
         {
             yield return null;
         }

@@ -48,11 +48,6 @@ namespace UnityEngine
         {
             isPlaying = false;
         }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
     }
 
     public class GUITexture : Behaviour

@@ -96,19 +96,6 @@ namespace UnityEngine
         {
             return Engine.Clone(original, position, rotation);
         }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject go in Engine.Objects)
-            {
-                Component c = go.GetComponent(type);
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
     }
 
     public sealed class GameObject : Object
@@ -118,10 +105,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public bool active = true;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {

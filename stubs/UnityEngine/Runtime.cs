@@ -22,21 +22,19 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width { get; internal set; }
         public static int height { get; internal set; }
-        public static int sleepTimeout = SleepTimeout.SystemSetting;
+        public static int sleepTimeout = 0;
     }
 
     public enum KeyCode { None, RightShift }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
     }
 
@@ -87,16 +85,6 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             Values[key] = JsonSerializer.SerializeToElement(value);
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
         }
 
         public static int GetInt(string key, int defaultValue = 0)

@@ -107,11 +107,6 @@ namespace UnityEngine
             return m_children[index];
         }
 
-        public int childCount
-        {
-            get { return m_children.Count; }
-        }
-
         public IEnumerator GetEnumerator()
         {
             return m_children.ToArray().GetEnumerator();
