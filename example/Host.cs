@@ -43,11 +43,11 @@ public class Host
                 Tap(words[1]);
                 break;
             case "press":
-                Press(words[1]);
                 if (words.Length > 3)
                 {
                     Engine.HoldTouch(new Vector2(Number(words[2]), Number(words[3])));
                 }
+                Press(words[1]);
                 break;
             case "release":
                 Engine.ReleaseTouches();
@@ -77,6 +77,15 @@ public class Host
         catch (FormatException)
         {
             Output.WriteLine("not a number: " + line);
+        }
+        catch (ArgumentException)
+        {
+            Output.WriteLine("not a value of its kind: " + line);
+        }
+        catch (TargetInvocationException e)
+        {
+            // As Unity's console, the game's exception is shown and the game goes on
+            Output.WriteLine(e.InnerException);
         }
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 // The main menu's entries and the Back buttons that bring the previous panel in again
 public partial class GUIManager
 {
-    private UIPanelBase m_optionsOpenedFrom = null; // sivu, josta asetukset avattiin
+    private UIPanelBase m_optionsOpenedFrom = null; // the panel options was opened from
 
     private void PlayDelegate(ref POINTER_INFO ptr)
     {
