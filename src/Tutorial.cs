@@ -16,7 +16,6 @@ public class Tutorial : MonoBehaviour
     
     public void StartTutorial()
     {
-        StopAllCoroutines();
         StartCoroutine(RunTutorial());
     }
     
