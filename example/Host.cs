@@ -57,7 +57,8 @@ public class Host
                 Slide(words[1], Number(words[2]));
                 break;
             case "wait":
-                Engine.Run(Number(words[1]));
+                float seconds = Number(words[1]);
+                Play(() => Engine.Run(seconds));
                 break;
             case "call":
                 Call(words[1], words[2..]);
@@ -82,10 +83,18 @@ public class Host
         {
             Output.WriteLine("not a value of its kind: " + line);
         }
-        catch (TargetInvocationException e)
+    }
+
+    // As Unity's console does, an exception that the game throws is written out and the game goes on
+    void Play(Action action)
+    {
+        try
         {
-            // As Unity's console, the game's exception is shown and the game goes on
-            Output.WriteLine(e.InnerException);
+            action();
+        }
+        catch (Exception e)
+        {
+            Output.WriteLine(e is TargetInvocationException ? e.InnerException : e);
         }
     }
 
@@ -129,8 +138,11 @@ public class Host
 
         POINTER_INFO ptr = new POINTER_INFO();
         ptr.evt = evt;
-        control.OnInput(ptr);
-        Engine.Step();
+        Play(() =>
+        {
+            control.OnInput(ptr);
+            Engine.Step();
+        });
         return true;
     }
 
@@ -183,18 +195,25 @@ public class Host
             {
                 values[i] = i < args.Length ? Value(args[i], parameters[i].ParameterType) : parameters[i].DefaultValue;
             }
-            method.Invoke(Gui, values);
+            Play(() =>
+            {
+                method.Invoke(Gui, values);
+                Engine.Step();
+            });
         }
         else if (property != null && property.CanWrite)
         {
-            property.SetValue(Gui, Value(args[0], property.PropertyType));
+            object value = Value(args[0], property.PropertyType);
+            Play(() =>
+            {
+                property.SetValue(Gui, value);
+                Engine.Step();
+            });
         }
         else
         {
             Output.WriteLine("GUIManager has no method " + name);
-            return;
         }
-        Engine.Step();
     }
 
     static object Value(string word, Type type)
@@ -238,7 +257,7 @@ public class Host
             {
                 line.Append(" disabled");
             }
-            if (control is UIButton && ((UIButton)control).controlState != UIButton.CONTROL_STATE.NORMAL)
+            else if (control is UIButton && ((UIButton)control).controlState != UIButton.CONTROL_STATE.NORMAL)
             {
                 line.Append(" " + ((UIButton)control).controlState);
             }
@@ -253,6 +272,10 @@ public class Host
             if (control is UIScrollList && ((UIScrollList)control).SelectedItem != null)
             {
                 line.Append(" selected " + ((UIScrollList)control).SelectedItem.gameObject.name);
+            }
+            if (label != null && label.Color.a < 1.0f)
+            {
+                line.Append(" alpha " + label.Color.a.ToString("0.00", CultureInfo.InvariantCulture));
             }
             if (child.GetComponent<Renderer>() != null)
             {

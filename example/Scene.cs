@@ -79,12 +79,16 @@ public static class Scene
             "m_optionsButton", "m_pauseExitButton");
         s_gui.m_pauseMenuItems = Objects("m_resumeGameButton", "m_restartButton", "m_optionsButton", "m_pauseExitButton");
 
+        // Only the tilt calibration fades the message in
+        s_gui.m_accelerometersCalibratedMessage.SetColor(new Color(1.0f, 1.0f, 1.0f, 0.0f));
+
         Options(Panel("m_optionsMenuPanel"));
         Failed(Panel("m_failedPanel"));
         s_gui.m_failedMenuPanel = s_gui.m_failedPanel;
 
         Transform credits = Panel("m_creditsPanel");
         Fields(credits, "m_creditsRollList", "m_creditsBackButton", "m_creditsNextButton");
+        s_gui.m_creditsNextButton.Hide(true);
         Items("m_creditsRollList", "CreditsTitle", "m_creditsArtLabel", "m_creditsDesignLabel", "m_creditsProgrammingLabel",
             "m_creditsSoundsLabel", "m_creditsVoicesLabel", "m_creditsLocalisationLabel", "m_creditsQALabel",
             "m_creditsTrailerLabel", "m_creditsSpecialThanksLabel");

@@ -19,10 +19,7 @@ public interface IUIObject
 {
     GameObject gameObject { get; }
     Transform transform { get; }
-    bool controlIsEnabled { get; set; }
     void OnInput(POINTER_INFO ptr);
-    void AddInputDelegate(EZInputDelegate del);
-    void SetInputDelegate(EZInputDelegate del);
 }
 
 public interface IUIListObject : IUIObject
@@ -59,16 +56,11 @@ public abstract class ControlBase : MonoBehaviour, IUIObject
 {
     public float width = 1.0f;
     public Color color = Color.white;
-    public bool controlIsEnabled = true;
     public SpriteText m_spriteText = null;
     private bool m_hidden = false;
     private readonly List<EZInputDelegate> m_inputDelegates = new List<EZInputDelegate>();
 
-    bool IUIObject.controlIsEnabled
-    {
-        get { return controlIsEnabled; }
-        set { controlIsEnabled = value; }
-    }
+    public virtual bool controlIsEnabled { get; set; } = true;
 
     // The control's label: a SpriteText on a child object
     public SpriteText spriteText
@@ -139,6 +131,13 @@ public class UIButton : ControlBase
     public enum CONTROL_STATE { NORMAL, OVER, ACTIVE, DISABLED }
 
     public CONTROL_STATE controlState = CONTROL_STATE.NORMAL;
+
+    // A button's enabled flag is its state: disabled is the DISABLED state, enabled any other
+    public override bool controlIsEnabled
+    {
+        get { return controlState != CONTROL_STATE.DISABLED; }
+        set { controlState = value ? CONTROL_STATE.NORMAL : CONTROL_STATE.DISABLED; }
+    }
 
     public void SetControlState(CONTROL_STATE s)
     {

@@ -74,7 +74,6 @@ namespace UnityEngine
                 }
                 return m_material;
             }
-            set { m_material = value; }
         }
     }
 
