@@ -26,7 +26,7 @@ public class Host
     }
 
     // One command: tap/press/release NAME, press NAME X Y (holds a touch there), slide NAME VALUE,
-    // wait SECONDS, call METHOD [ARGS], show
+    // wait SECONDS, call METHOD [ARGS], key NAME [SECONDS], gamepad open|closed, show
     public void Execute(string line)
     {
         string[] words = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -63,11 +63,21 @@ public class Host
             case "call":
                 Call(words[1], words[2..]);
                 break;
+            case "key":
+                Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true), words.Length > 2 ? Number(words[2]) : 0.0f);
+                break;
+            case "gamepad":
+                if (words[1] != "open" && words[1] != "closed")
+                {
+                    throw new ArgumentException();
+                }
+                RailShooterManager.Singleton.XperiaInput.GamePadSlidOut = words[1] == "open";
+                break;
             case "show":
                 Output.Write(Show());
                 break;
             default:
-                Output.WriteLine("unknown command " + words[0] + ": tap, press, release, slide, wait, call or show");
+                Output.WriteLine("unknown command " + words[0] + ": tap, press, release, slide, wait, call, key, gamepad or show");
                 break;
             }
         }
@@ -115,6 +125,18 @@ public class Host
     public void Press(string name)
     {
         Send(name, POINTER_INFO.INPUT_EVENT.PRESS);
+    }
+
+    // A key held down while the game runs for that long (one frame at least), then let go
+    public void Key(KeyCode key, float seconds)
+    {
+        Engine.HoldKey(key);
+        Play(() =>
+        {
+            Engine.Step();
+            Engine.Run(seconds - Engine.FrameTime);
+        });
+        Engine.ReleaseKey(key);
     }
 
     // A slider's knob dragged to a value and let go
@@ -221,7 +243,8 @@ public class Host
         return type.IsEnum ? Enum.Parse(type, word, true) : Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
     }
 
-    // The current panel and its visible controls, with the HUD in game
+    // The current panel and its visible controls, with the HUD in game and the PlayStation pad's
+    // lit buttons while the pad is on the screen
     public string Show()
     {
         StringBuilder text = new StringBuilder();
@@ -232,6 +255,20 @@ public class Host
         if (panel == Gui.m_inGamePanel)
         {
             text.AppendLine("  HUD: " + Hud());
+        }
+
+        // Start puts the pad 10 up, just above the screen; below that it shows
+        if (Gui.m_playstationPad != null && Gui.m_playstationPad.transform.position.y < 10.0f)
+        {
+            StringBuilder lit = new StringBuilder("  PlaystationPad, lit:");
+            foreach (Transform button in Gui.m_playstationPad.transform)
+            {
+                if (button.gameObject.active)
+                {
+                    lit.Append(" " + button.name);
+                }
+            }
+            text.AppendLine(lit.ToString());
         }
         return text.ToString();
     }

@@ -1,5 +1,6 @@
 // The start: does Unity's part for the menu scene and reads commands, one a line, from standard
-// input until its end or until the game quits. Usage: dotnet run --project example [-- --prefs FILE]
+// input until its end or until the game quits.
+// Usage: dotnet run --project example [-- [--prefs FILE] [--device MODEL]]
 using System;
 using UnityEngine;
 
@@ -7,7 +8,17 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        Engine.PlayerPrefsPath = args.Length > 1 && args[0] == "--prefs" ? args[1] : "PlayerPrefs.json";
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--prefs")
+            {
+                Engine.PlayerPrefsPath = args[i + 1];
+            }
+            else if (args[i] == "--device")
+            {
+                Engine.DeviceModel = args[i + 1];
+            }
+        }
 
         Host host = new Host();
         host.Start();

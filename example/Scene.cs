@@ -23,6 +23,7 @@ public static class Scene
         camera.tag = "GuiCamera";
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioListener>();
+        new GameObject("XperiaInput").AddComponent<XperiaInput>();
 
         s_gui = new GameObject("GUIManager").AddComponent<GUIManager>();
         Fields(camera.transform, "m_gameMenuPanelManager", "m_blackFade", "m_heistBackground", "m_frameParent",
@@ -42,6 +43,11 @@ public static class Scene
         Fields(Of("m_playstationPad"), "m_playStationLeftShoulder", "m_playStationRightShoulder", "m_playStationLeftArrow",
             "m_playStationRightArrow", "m_playStationUpArrow", "m_playStationDownArrow", "m_playStationCross",
             "m_playStationSquare", "m_playStationCircle");
+        foreach (Transform button in Of("m_playstationPad"))
+        {
+            // Lit (active) only while a hint shows it
+            button.gameObject.active = false;
+        }
         s_gui.m_playstationActiveMaterial = new Material();
 
         // Main menu: the entries are the swipe list's items

@@ -31,6 +31,7 @@ public class RailShooterManager
     public UIButton DuckButton { get; set; }
     public MessageDisplayer SubtitlesDisplay { get; set; }
     public MessageDisplayer InstructionsDisplay { get; set; }
+    public XperiaInput XperiaInput { get; set; }
     
     // Game level
     public Player Player { get; set; }
@@ -55,7 +56,6 @@ public class RailShooterManager
     public bool IsInTutorialMode { get; set; }
     
     // Read from the menu scene before any level exists
-    public XperiaInput XperiaInput { get; private set; } = new XperiaInput();
     public StatisticsManager StatisticsManager { get; private set; } = new StatisticsManager();
     
     // Options, read from PlayerPrefs by UpdateOptionsStates

@@ -13,6 +13,7 @@ public sealed class Game
     public readonly Host Host;
     public readonly StringWriter Log = new StringWriter();
     public readonly string PrefsPath;
+    public readonly string Device;
 
     public GUIManager Gui
     {
@@ -24,10 +25,11 @@ public sealed class Game
         get { return RailShooterManager.Singleton; }
     }
 
-    // A new start; with a prefs file, on what an earlier start saved there
-    public Game(string prefsPath = null)
+    // A new start; with a prefs file, on what an earlier start saved there; on a device model, as --device
+    public Game(string prefsPath = null, string device = null)
     {
         Engine.Reset();
+        Engine.DeviceModel = Device = device;
         typeof(RailShooterManager).GetField("m_singleton", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(Localization).GetField("OnLanguageChange", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 
@@ -44,7 +46,7 @@ public sealed class Game
     public Game Restart()
     {
         Engine.Quit();
-        return new Game(PrefsPath);
+        return new Game(PrefsPath, Device);
     }
 
     public void Run(params string[] commands)

@@ -1,7 +1,7 @@
 // Stand-in for Unity's runtime services: Time, Screen, Input, PlayerPrefs, Application,
 // Resources, the yield instructions, Debug and SystemInfo. Not Unity: written from what the
-// project's code calls. The host sets what a device would (screen, touches, the prefs file) in
-// Engine.cs.
+// project's code calls. The host sets what a device would (screen, touches, keys, the device's
+// model, the prefs file) in Engine.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,7 +31,7 @@ namespace UnityEngine
         public static int sleepTimeout = 0;
     }
 
-    public enum KeyCode { None, RightShift }
+    public enum KeyCode { Return, Escape, Pause, UpArrow, DownArrow, RightArrow, LeftArrow, RightShift, Menu }
 
     public struct Touch
     {
@@ -41,6 +41,9 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly List<Touch> s_touches = new List<Touch>();
+
+        // The keys held down, with the frame that each went down in
+        internal static readonly Dictionary<KeyCode, int> s_keys = new Dictionary<KeyCode, int>();
 
         public static Touch[] touches
         {
@@ -52,10 +55,15 @@ namespace UnityEngine
             get { return new Vector3(0.0f, 0.0f, -1.0f); }
         }
 
-        // This machine has no keys a game can hold
         public static bool GetKey(KeyCode key)
         {
-            return false;
+            return s_keys.ContainsKey(key);
+        }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            int frame;
+            return s_keys.TryGetValue(key, out frame) && frame == Time.frameCount;
         }
     }
 
@@ -272,6 +280,11 @@ namespace UnityEngine
         {
             get
             {
+                if (Engine.DeviceModel != null)
+                {
+                    return Engine.DeviceModel;
+                }
+
                 const string product = "/sys/class/dmi/id/product_name";
                 return File.Exists(product) ? File.ReadAllText(product).Trim() : RuntimeInformation.OSDescription;
             }
