@@ -47,7 +47,7 @@ public class Host
                 {
                     Engine.HoldTouch(new Vector2(Number(words[2]), Number(words[3])));
                 }
-                Press(words[1]);
+                Send(words[1], POINTER_INFO.INPUT_EVENT.PRESS);
                 break;
             case "release":
                 Engine.ReleaseTouches();
@@ -120,11 +120,6 @@ public class Host
         {
             Send(name, POINTER_INFO.INPUT_EVENT.TAP);
         }
-    }
-
-    public void Press(string name)
-    {
-        Send(name, POINTER_INFO.INPUT_EVENT.PRESS);
     }
 
     // A key held down while the game runs for that long (one frame at least), then let go
