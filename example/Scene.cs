@@ -60,6 +60,9 @@ public static class Scene
             s_gui.m_mainMenuOptionsButton, s_gui.m_creditsButton, s_gui.m_quitButton })
         {
             entry.width = entry == s_gui.m_playButton ? 20.0f : 15.0f;
+            // The text's mesh, until Start has it rasterized
+            entry.gameObject.AddComponent<MeshRenderer>();
+            entry.gameObject.AddComponent<MeshFilter>();
         }
         Transform mainSwipe = Node("SwipeButtonsMainMenu", main);
         Fields(mainSwipe, "m_mainMenuSwipeLeftButton", "m_mainMenuSwipeRightButton");

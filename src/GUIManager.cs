@@ -844,8 +844,8 @@ public partial class GUIManager : MonoBehaviour
         Destroy(m_chaptersButton.renderer);
         Destroy(m_chaptersButton.GetComponent<MeshFilter>());
         
-        Destroy(m_optionsButton.renderer);
-        Destroy(m_optionsButton.GetComponent<MeshFilter>());
+        Destroy(m_mainMenuOptionsButton.renderer);
+        Destroy(m_mainMenuOptionsButton.GetComponent<MeshFilter>());
         
         Destroy(m_creditsButton.renderer);
         Destroy(m_creditsButton.GetComponent<MeshFilter>());
@@ -925,6 +925,7 @@ public partial class GUIManager : MonoBehaviour
         
         if (m_languagesList.SelectedItem == null)
         {
+            idx = 0;
             m_languagesList.SetSelectedItem(0);
             PlayerPrefs.SetString("ZALRITRA_RS_Language", "en");
             Localization.SetCurrentLanguage("en");

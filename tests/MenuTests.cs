@@ -12,6 +12,8 @@ public class MenuTests
         Assert.Equal("New game", game.Gui.m_playButton.Text);
         Assert.Equal(0, game.Gui.m_mainMenuSwipeList.SelectedItem.Index);
         Assert.False(game.Gui.m_blackFade);
+        Assert.False(game.Gui.m_mainMenuOptionsButton.renderer);
+        Assert.False(game.Gui.m_mainMenuOptionsButton.GetComponent<MeshFilter>());
     }
 
     [Fact]

@@ -90,6 +90,12 @@ public class OptionsTests
         game.Run("tap MainMenuOptionsButton", "tap NextLanguageButton", "wait 1");
         Assert.Equal(0, game.Gui.m_languagesList.SelectedItem.Index);
         Assert.Equal("New game", game.Gui.m_playButton.Text);
+
+        // A stored language that isn't available falls back to the first, and the list shows it
+        PlayerPrefs.SetString("ZALRITRA_RS_Language", "de");
+        game = game.Restart();
+        Assert.Equal(0, game.Gui.m_languagesList.SelectedItem.Index);
+        Assert.Equal(0.0f, game.Gui.m_languagesList.ScrollPosition);
     }
 
     [Fact]
