@@ -3489,11 +3489,11 @@ public partial class GUIManager : MonoBehaviour
         {
             SetFireReloadState(!RailShooterManager.Singleton.Player.IsDucking);
             
-            GenericWeapon Weapon = RailShooterManager.Singleton.Player.CurrentWeapon;
+            GenericWeapon weapon = RailShooterManager.Singleton.Player.CurrentWeapon;
 
-            if (Weapon != null)
+            if (weapon != null)
             {
-                SetCurrentWeapon(Weapon.m_weaponType, Weapon.BulletsInCurrentClip, Mathf.CeilToInt(Weapon.BulletsLeft / (float)Weapon.m_bulletsPerClip));
+                SetCurrentWeapon(weapon.m_weaponType, weapon.BulletsInCurrentClip, Mathf.CeilToInt(weapon.BulletsLeft / (float)weapon.m_bulletsPerClip));
             }
             
             CoverPoint point = RailShooterManager.Singleton.Player.CurrentCoverPoint;
