@@ -425,7 +425,7 @@ public partial class GUIManager : MonoBehaviour
     
         // Process aspect ratio settings
         // Positioning is done using Unity's orthographic pixel to unit coordinates
-        float currentAspect = (float)Screen.width / (float)Screen.height;
+        float currentAspect = (float)Screen.width / Screen.height;
         
         if (currentAspect < 1.5f) // 6:4
         {
@@ -2361,12 +2361,12 @@ public partial class GUIManager : MonoBehaviour
                 m_shotgunStatsInstance.transform.parent = m_failedPanel.transform;
             }
 
-            ((SpriteText)m_shotgunStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>()).Text =
+            m_shotgunStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>().Text =
                 string.Format("{0:0.0%}", weapon.ShotsFired == 0 ? 0.0f : (weapon.ShotsToEnemies + weapon.ShotsToGrenades + weapon.ShotsToBreakableProps) / (float)weapon.ShotsFired);
             
             int h, m, s;
             HoursMinutesSeconds(weapon.TimeActive, out h, out m, out s);
-            ((SpriteText)m_shotgunStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>()).Text =
+            m_shotgunStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>().Text =
                 (h > 0 ? h + ":" : string.Empty) +
                 string.Format("{0:00}", m) + ":" + string.Format("{0:00}", s);
 
@@ -2389,12 +2389,12 @@ public partial class GUIManager : MonoBehaviour
                 m_rifleStatsInstance.transform.parent = m_failedPanel.transform;
             }
             
-            ((SpriteText)m_rifleStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>()).Text =
+            m_rifleStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>().Text =
                 string.Format("{0:0.0%}", weapon.ShotsFired == 0 ? 0.0f : (weapon.ShotsToEnemies + weapon.ShotsToGrenades + weapon.ShotsToBreakableProps) / (float)weapon.ShotsFired);
             
             int h, m, s;
             HoursMinutesSeconds(weapon.TimeActive, out h, out m, out s);
-            ((SpriteText)m_rifleStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>()).Text =
+            m_rifleStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>().Text =
                 (h > 0 ? h + ":" : string.Empty) +
                 string.Format("{0:00}", m) + ":" + string.Format("{0:00}", s);
 
@@ -2409,7 +2409,7 @@ public partial class GUIManager : MonoBehaviour
         }
         else if (m_rifleStatsInstance != null)
         {
-            Destroy(this.m_rifleStatsInstance);
+            Destroy(m_rifleStatsInstance);
         }
 
         if (RailShooterManager.Singleton.Player == null || RailShooterManager.Singleton.Player.HasWeapon(RailShooterManager.Singleton.GamePlay.m_availableWeapons[1])) // pistol
@@ -2422,12 +2422,12 @@ public partial class GUIManager : MonoBehaviour
                 m_pistolStatsInstance.transform.parent = m_failedPanel.transform;
             }
             
-            ((SpriteText)m_pistolStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>()).Text =
+            m_pistolStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>().Text =
                 string.Format("{0:0.0%}", weapon.ShotsFired == 0 ? 0.0f : (weapon.ShotsToEnemies + weapon.ShotsToGrenades + weapon.ShotsToBreakableProps) / (float)weapon.ShotsFired);
             
             int h, m, s;
             HoursMinutesSeconds(weapon.TimeActive, out h, out m, out s);
-            ((SpriteText)m_pistolStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>()).Text =
+            m_pistolStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>().Text =
                 (h > 0 ? h + ":" : string.Empty) +
                 string.Format("{0:00}", m) + ":" + string.Format("{0:00}", s);
             
@@ -2453,12 +2453,12 @@ public partial class GUIManager : MonoBehaviour
             m_tommyStatsInstance.transform.parent = m_failedPanel.transform;
         }
         
-        ((SpriteText)m_tommyStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>()).Text =
+        m_tommyStatsInstance.transform.FindChild("Accuracy").GetComponent<SpriteText>().Text =
             string.Format("{0:0.0%}", weapon.ShotsFired == 0 ? 0.0f : (weapon.ShotsToEnemies + weapon.ShotsToGrenades + weapon.ShotsToBreakableProps) / (float)weapon.ShotsFired);
         
         int h2, m2, s2;
         HoursMinutesSeconds(weapon.TimeActive, out h2, out m2, out s2);
-        ((SpriteText)m_tommyStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>()).Text =
+        m_tommyStatsInstance.transform.FindChild("Time").GetComponent<SpriteText>().Text =
             (h2 > 0 ? h2 + ":" : string.Empty) +
             string.Format("{0:00}", m2) + ":" + string.Format("{0:00}", s2);
         
@@ -2523,7 +2523,7 @@ public partial class GUIManager : MonoBehaviour
         
         if (died)
         {
-            if (RailShooterManager.Singleton.StatisticsManager.AmmoBoxesPickedUp == 0 && UnityEngine.Random.value < 0.8f)
+            if (RailShooterManager.Singleton.StatisticsManager.AmmoBoxesPickedUp == 0 && Random.value < 0.8f)
             {
                 m_failedMessage.Text = Localization.Translate("Pickup ammo, you amateur", string.Empty);
             }
@@ -2665,7 +2665,7 @@ public partial class GUIManager : MonoBehaviour
                     messages.Add(Localization.Translate("Shotgun shells are bliss", string.Empty));
                 }
                 
-                m_failedMessage.Text = messages[UnityEngine.Random.Range(0, messages.Count)];
+                m_failedMessage.Text = messages[Random.Range(0, messages.Count)];
             }
         }
         else
@@ -3427,8 +3427,8 @@ public partial class GUIManager : MonoBehaviour
         m_splatters[m_splatterIndex].transform.localScale = Vector3.one * Random.Range(0.8f,1.2f);
         
         iTween.Stop(m_splatters[m_splatterIndex].gameObject);
-        iTween.ValueTo(base.gameObject, iTween.Hash("name", "splat", "from", 0.0f, "to", 0.7f, "time", 0.2f, "onupdate", "SplatUpdate" + m_splatterIndex));
-        iTween.ValueTo(base.gameObject, iTween.Hash("name", "splat", "from", 0.7f, "to", 0.0f, "time", 0.6f, "delay", 0.2f, "onupdate", "SplatUpdate" + m_splatterIndex, "oncomplete", "DisableSplat", "oncompleteparams", m_splatterIndex));
+        iTween.ValueTo(gameObject, iTween.Hash("name", "splat", "from", 0.0f, "to", 0.7f, "time", 0.2f, "onupdate", "SplatUpdate" + m_splatterIndex));
+        iTween.ValueTo(gameObject, iTween.Hash("name", "splat", "from", 0.7f, "to", 0.0f, "time", 0.6f, "delay", 0.2f, "onupdate", "SplatUpdate" + m_splatterIndex, "oncomplete", "DisableSplat", "oncompleteparams", m_splatterIndex));
     }
     
     public void SplatUpdate0(float alpha)
