@@ -7,8 +7,6 @@ public class GamePlay : MonoBehaviour
     public GenericWeapon[] m_availableWeapons = null;
     public CoverPoint m_coverPoint = null;
     
-    private Vector3 m_neutralAcceleration = Vector3.zero;
-    
     public int CurrentPhase { get; private set; }
     
     void Awake()
@@ -60,8 +58,6 @@ public class GamePlay : MonoBehaviour
     
     public void CalibrateAccelerometers()
     {
-        m_neutralAcceleration = Input.acceleration;
-        
         if (RailShooterManager.Singleton.ControlsType == RailShooterManager.Controls.Tilt)
         {
             GameObject guiObject = RailShooterManager.Singleton.GuiManager.gameObject;

@@ -50,11 +50,6 @@ namespace UnityEngine
             get { return s_touches.ToArray(); }
         }
 
-        public static Vector3 acceleration
-        {
-            get { return new Vector3(0.0f, 0.0f, -1.0f); }
-        }
-
         public static bool GetKey(KeyCode key)
         {
             return s_keys.ContainsKey(key);
